@@ -1,0 +1,85 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class DailyBouns : MonoBehaviour {
+    public Button bounsBtn;
+    private ulong lastBonusGet;
+    public Text bonustimer;
+    public GameObject bounspanal;
+    public GameObject dot;
+
+    /// <summary>
+    /// Wait in milliseconds: 1e+5 is 100 s, so the timer first shows "0h 01m 40s".
+    /// </summary>
+    public float msToWait = 1e+5f;
+    void Start() {
+        // The saved key must hold a tick count. ulong.Parse throws on anything else and stops
+        // Start.
+        lastBonusGet = ulong.Parse(PlayerPrefs.GetString("LastBonusClick"));
+        if (!IsChestReady())
+        {
+            bounsBtn.interactable = false;
+            dot.SetActive(false);
+        }
+
+    }
+
+    // Update is called once per frame
+    void Update() {
+        if (!bounsBtn.IsInteractable())
+        {
+            if (IsChestReady())
+            {
+                bounsBtn.interactable = true;
+                return;
+            }
+
+            // Ticks are 100 ns each, so dividing by TicksPerMillisecond gives elapsed ms to
+            // compare with msToWait.
+            ulong diff = ((ulong)System.DateTime.Now.Ticks - lastBonusGet);
+            ulong m = diff / System.TimeSpan.TicksPerMillisecond;
+            float msLeft = (float)(msToWait - m);
+
+            string result = string.Empty;
+            result = ((int)(msLeft / (1000 * 60 * 60))).ToString() + "h ";
+            msLeft -= (int)(msLeft / (1000 * 60 * 60)) * (1000 * 60 * 60);
+            result += ((int)(msLeft / (1000 * 60))).ToString("00") + "m ";
+            result += ((msLeft / 1000.0f) % 60).ToString("00") + "s ";
+
+            bonustimer.text = result;
+        }
+    }
+
+    public void BounusClick() {
+        lastBonusGet = (ulong)System.DateTime.Now.Ticks;
+        // PlayerPrefs has no 64-bit type, so the tick count is stored as a string.
+        PlayerPrefs.SetString("LastBonusClick",lastBonusGet.ToString());
+
+        bounsBtn.interactable = false;
+        dot.SetActive(false);
+
+        bounspanal.SetActive(true);
+    }
+
+    public void OnClaimbtnClick() {
+        Preferences.Instance.Fuel += 20;
+        bounspanal.SetActive(false);
+    }
+
+    /// <summary>
+    /// Besides answering, this turns the dot on whenever the wait has passed.
+    /// </summary>
+    private bool IsChestReady() {
+        ulong diff = ((ulong)System.DateTime.Now.Ticks - lastBonusGet);
+        ulong m = diff / System.TimeSpan.TicksPerMillisecond;
+        float msLeft = (float)(msToWait - m);
+
+        if (msLeft < 0)
+        {
+            dot.SetActive(true);
+            return true;
+        }
+        else
+            return false;
+    }
+}
