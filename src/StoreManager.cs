@@ -1,16 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-[System.Serializable]
-public class VirtualItem
-{
-    public string Name;
-    public int Price;
-    public Sprite Icon;
-    public int ItemID;
-    public Button ItemButton;
-}
-
 /// <summary>
 /// Gold store. Item IDs are 1-based: ItemID n is bought as VirtualItems[n - 1], so IDs must match
 /// array position + 1.
