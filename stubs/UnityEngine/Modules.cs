@@ -72,17 +72,17 @@ namespace UnityEngine.SceneManagement
         static AsyncOperation pending;
         static Scene next;
 
-        public static void LoadScene(string sceneName) { Load(sceneName, Array.IndexOf(Engine.BuildList, sceneName), 0.9f); }
-        public static void LoadScene(int sceneBuildIndex) { Load(Engine.BuildList[sceneBuildIndex], sceneBuildIndex, 0.9f); }
+        public static void LoadScene(string sceneName) { Load(sceneName, 0.9f); }
+        public static void LoadScene(int sceneBuildIndex) { Load(Engine.BuildList[sceneBuildIndex], 0.9f); }
 
         public static Scene GetActiveScene()
         {
             return active ?? new Scene { name = Engine.BuildList.Length > 0 ? Engine.BuildList[0] : "", buildIndex = 0 };
         }
 
-        internal static AsyncOperation Load(string name, int index, float progress)
+        internal static AsyncOperation Load(string name, float progress)
         {
-            next = new Scene { name = name, buildIndex = index };
+            next = new Scene { name = name, buildIndex = Array.IndexOf(Engine.BuildList, name) };
             pending = new AsyncOperation { progress = progress };
             return pending;
         }

@@ -116,7 +116,7 @@ namespace UnityEngine
         public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
         public static void Quit() { Debug.Log("Application.Quit"); }
         public static void LoadLevel(int index) { SceneManager.LoadScene(index); }
-        public static AsyncOperation LoadLevelAsync(string name) { return SceneManager.Load(name, Array.IndexOf(Engine.BuildList, name), 0f); }
+        public static AsyncOperation LoadLevelAsync(string name) { return SceneManager.Load(name, 0f); }
     }
 
     public static class Time
