@@ -9,13 +9,13 @@ public class DailyBouns : MonoBehaviour {
     public GameObject dot;
 
     /// <summary>
-    /// Wait in milliseconds: 1e+5 is 100 s, so the timer first shows "0h 01m 40s".
+    /// Wait in milliseconds: 1e+5 is 100 s, so the timer counts down from "0h 01m 40s".
     /// </summary>
     public float msToWait = 1e+5f;
     void Start() {
-        // The saved key must hold a tick count. ulong.Parse throws on anything else and stops
-        // Start.
-        lastBonusGet = ulong.Parse(PlayerPrefs.GetString("LastBonusClick"));
+        // The saved key holds a tick count. Before the first click it is missing and reads as 0,
+        // so the chest is ready.
+        lastBonusGet = ulong.Parse(PlayerPrefs.GetString("LastBonusClick", "0"));
         if (!IsChestReady())
         {
             bounsBtn.interactable = false;
@@ -44,7 +44,7 @@ public class DailyBouns : MonoBehaviour {
             result = ((int)(msLeft / (1000 * 60 * 60))).ToString() + "h ";
             msLeft -= (int)(msLeft / (1000 * 60 * 60)) * (1000 * 60 * 60);
             result += ((int)(msLeft / (1000 * 60))).ToString("00") + "m ";
-            result += ((msLeft / 1000.0f) % 60).ToString("00") + "s ";
+            result += ((int)(msLeft / 1000.0f) % 60).ToString("00") + "s ";
 
             bonustimer.text = result;
         }

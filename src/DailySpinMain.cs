@@ -8,14 +8,14 @@ public class DailySpinMain : MonoBehaviour {
     public GameObject readyDot;
     public float secondsLeft;
     /// <summary>
-    /// Wait in milliseconds: 2.4e+6 is 40 minutes, so the timer first shows "0h 40m 00s".
+    /// Wait in milliseconds: 2.4e+6 is 40 minutes, so the timer counts down from "0h 40m 00s".
     /// </summary>
     public float msToWait = 2.4e+6f;
 
     void Start() {
-        // This uses its own key, so it runs apart from DailyBouns. The value must parse as a ulong
-        // or Start throws.
-        lastBonusGet = ulong.Parse(PlayerPrefs.GetString("LastSpinClick"));
+        // This uses its own key, so it runs apart from DailyBouns. Before the first spin the key is
+        // missing and reads as 0, so the spin is ready.
+        lastBonusGet = ulong.Parse(PlayerPrefs.GetString("LastSpinClick", "0"));
         if (!IsChestReady())
         {
             readyDot.SetActive(false);
@@ -41,7 +41,7 @@ public class DailySpinMain : MonoBehaviour {
             result = ((int)(msLeft / (1000 * 60 * 60))).ToString() + "h ";
             msLeft -= (int)(msLeft / (1000 * 60 * 60)) * (1000 * 60 * 60);
             result += ((int)(msLeft / (1000 * 60))).ToString("00") + "m ";
-            result += ((msLeft / 1000.0f) % 60).ToString("00") + "s ";
+            result += ((int)(msLeft / 1000.0f) % 60).ToString("00") + "s ";
 
             bonustimer.text = result;
         }

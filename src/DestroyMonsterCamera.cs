@@ -56,9 +56,9 @@ public class DestroyMonsterCamera : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // IsWalk stays false until the walk has started, so the arrival check never fires before a
-        // destination is set.
-        if (IsWalk && agent.remainingDistance <= agent.stoppingDistance)
+        // IsWalk stays false until the walk has started, and remainingDistance is not known while
+        // the path is pending, so the arrival check never fires before the path is ready.
+        if (IsWalk && !agent.pathPending && agent.remainingDistance <= agent.stoppingDistance)
         {
 
             Debug.Log("Boss Reached");

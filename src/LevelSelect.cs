@@ -91,21 +91,21 @@ public class LevelSelect : MonoBehaviour
         // is paid, so a tier pays only once until TaptoPlayScript.ResetPref sets it back to 0.
         if (GameManager.Instance.CurrentLevel <= 10)
         {
-            if (Preferences.Instance.SkullChap1 <= 10 && PlayerPrefs.GetInt("FirstRewardSkull_1") == 0)
+            if (Preferences.Instance.SkullChap1 >= 10 && PlayerPrefs.GetInt("FirstRewardSkull_1") == 0)
             {
                 PlayerPrefs.SetInt("FirstRewardSkull_1", 1);
                 moneyStack.SetActive(true);
                 moneyStackGood.SetActive(true);
                 Preferences.Instance.Money += 500;
             }
-            else if (Preferences.Instance.SkullChap1 <= 20 && PlayerPrefs.GetInt("SecondRewardSkull_1") == 0)
+            else if (Preferences.Instance.SkullChap1 >= 20 && PlayerPrefs.GetInt("SecondRewardSkull_1") == 0)
             {
                 PlayerPrefs.SetInt("SecondRewardSkull_1", 1);
                 goldStack.SetActive(true);
                 goldStackGood.SetActive(true);
                 Preferences.Instance.Gold += 1;
             }
-            else if (Preferences.Instance.SkullChap1 <= 30 && PlayerPrefs.GetInt("ThirdRewardSkull_1") == 0)
+            else if (Preferences.Instance.SkullChap1 >= 30 && PlayerPrefs.GetInt("ThirdRewardSkull_1") == 0)
             {
                 PlayerPrefs.SetInt("ThirdRewardSkull_1", 1);
                 goldStack2.SetActive(true);
@@ -115,14 +115,14 @@ public class LevelSelect : MonoBehaviour
         }
         else
         {
-            if (Preferences.Instance.SkullChap2 <= 10 && PlayerPrefs.GetInt("FirstRewardSkull_2") == 0)
+            if (Preferences.Instance.SkullChap2 >= 10 && PlayerPrefs.GetInt("FirstRewardSkull_2") == 0)
             {
                 PlayerPrefs.SetInt("FirstRewardSkull_2", 1);
                 moneyStack_2.SetActive(true);
                 moneyStackGood_2.SetActive(true);
                 Preferences.Instance.Money += 500;
             }
-            else if (Preferences.Instance.SkullChap2 <= 20 && PlayerPrefs.GetInt("SecondRewardSkull_2") == 0)
+            else if (Preferences.Instance.SkullChap2 >= 20 && PlayerPrefs.GetInt("SecondRewardSkull_2") == 0)
             {
                 PlayerPrefs.SetInt("SecondRewardSkull_2", 1);
                 goldStack_2.SetActive(true);
@@ -130,7 +130,7 @@ public class LevelSelect : MonoBehaviour
                 Preferences.Instance.Gold += 1;
             }
             else
-            if (Preferences.Instance.SkullChap2 <= 30 && PlayerPrefs.GetInt("ThirdRewardSkull_2") == 0)
+            if (Preferences.Instance.SkullChap2 >= 30 && PlayerPrefs.GetInt("ThirdRewardSkull_2") == 0)
             {
                 PlayerPrefs.SetInt("ThirdRewardSkull_2", 1);
                 goldStack2_2.SetActive(true);

@@ -61,6 +61,8 @@ public class MainMenu : MonoBehaviour
     {
         Preferences.Instance.Gold += 5;
         Preferences.Instance.Money += 1000;
+        gold.text = Preferences.Instance.Gold.ToString();
+        money.text = Preferences.Instance.Money.ToString();
     }
 
     

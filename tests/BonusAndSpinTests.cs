@@ -5,20 +5,20 @@ using Xunit;
 
 public class BonusAndSpinTests : Host
 {
-    static string SecondsAgo(int seconds)
+    static string SecondsAgo(double seconds)
     {
-        return (DateTime.Now.Ticks - seconds * TimeSpan.TicksPerSecond).ToString();
+        return (DateTime.Now.Ticks - (long)(seconds * TimeSpan.TicksPerSecond)).ToString();
     }
 
     [Fact]
     public void DailyBonusWaitsAndComesBack_ClickOpensThePanelAndClaimAdds20Fuel()
     {
-        PlayerPrefs.SetString("LastBonusClick", SecondsAgo(10));
+        PlayerPrefs.SetString("LastBonusClick", SecondsAgo(10.5));
         DailyBouns bonus = Open<DailyBouns>(b => b.dot.SetActive(true));
         Engine.Run(0);
         Assert.False(bonus.bounsBtn.interactable);
         Assert.False(bonus.dot.activeSelf);
-        Assert.Equal("0h 01m 30s ", bonus.bonustimer.text);
+        Assert.Equal("0h 01m 29s ", bonus.bonustimer.text);
         bonus.msToWait = 0;
         Engine.Run(0);
         Assert.True(bonus.bounsBtn.interactable);
@@ -34,22 +34,26 @@ public class BonusAndSpinTests : Host
     }
 
     [Fact]
-    public void DailyBonusOnAFirstLaunchStopsAtTheParseAndStaysUsable()
+    public void DailyBonusIsReadyOnAFirstLaunch()
     {
-        DailyBouns bonus = Open<DailyBouns>(b => b.dot.SetActive(true));
-        Assert.Contains("FormatException", Output(() => Engine.Run(0.1f)));
+        DailyBouns bonus = Open<DailyBouns>();
+        Assert.DoesNotContain("FormatException", Output(() => Engine.Run(0.1f)));
         Assert.True(bonus.bounsBtn.interactable);
         Assert.True(bonus.dot.activeSelf);
     }
 
     [Fact]
-    public void DailySpinTimerWaits40MinutesOnItsOwnKey()
+    public void DailySpinTimerIsReadyOnAFirstLaunchThenWaits40MinutesOnItsOwnKey()
     {
-        PlayerPrefs.SetString("LastSpinClick", SecondsAgo(30));
-        DailySpinMain timer = Open<DailySpinMain>(t => t.readyDot.SetActive(true));
+        DailySpinMain timer = Open<DailySpinMain>();
+        Assert.DoesNotContain("FormatException", Output(() => Engine.Run(0)));
+        Assert.True(timer.bounsBtn.interactable && timer.readyDot.activeSelf);
+
+        PlayerPrefs.SetString("LastSpinClick", SecondsAgo(30.5));
+        timer = Open<DailySpinMain>(t => t.readyDot.SetActive(true));
         Engine.Run(0);
         Assert.False(timer.bounsBtn.interactable || timer.readyDot.activeSelf);
-        Assert.Equal("0h 39m 30s ", timer.bonustimer.text);
+        Assert.Equal("0h 39m 29s ", timer.bonustimer.text);
         Assert.InRange(timer.secondsLeft, 2369f, 2370f);
         timer.msToWait = 0;
         Engine.Run(0);

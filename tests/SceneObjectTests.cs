@@ -30,6 +30,7 @@ public class SceneObjectTests : Host
         GameObject walker = cut.agent.gameObject;
         Engine.Run(1);
         Assert.True(cut.anim.GetBool("IsWalk"));
+        Engine.Run(0);
         Assert.InRange(cut.agent.remainingDistance, 6.9f, 7f);
         Engine.Run(1);
         Assert.True(cut.disableObject.activeSelf && cut.camera.GetComponent<Camera>().enabled);

@@ -83,7 +83,7 @@ public class ScreenTests : Host
     [Fact]
     public void LevelSelectFillsTheChapterPaysATierLocksAndPlays()
     {
-        P.SkullChap1 = 12;
+        P.SkullChap1 = 22;
         P.Level = 2;
         P.Fuel = 4;
         GameManager.Instance.CurrentLevel = 3;
@@ -93,8 +93,8 @@ public class ScreenTests : Host
         LevelSelect select = Levels(l => l.Locked = true);
         Engine.Run(0);
         Assert.True(select.chap1.activeSelf && select.rightbtn.activeSelf && !select.chap2.activeSelf);
-        Assert.Equal(0.4, select.fillLevelchapter1.GetComponent<Image>().fillAmount, 4);
-        Assert.Equal("12", select.skullText1.text);
+        Assert.Equal(0.7333, select.fillLevelchapter1.GetComponent<Image>().fillAmount, 4);
+        Assert.Equal("22", select.skullText1.text);
         Assert.Equal(1, P.Gold);
         Assert.True(select.goldStack.activeSelf && select.goldStackGood.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("SecondRewardSkull_1"));
@@ -120,16 +120,14 @@ public class ScreenTests : Host
     public void LevelSelectRules_NoFuelChapterTwoTiersOnceAVisitAndTheTutorial()
     {
         P.Fuel = 2;
-        P.SkullChap2 = 25;
         GameManager.Instance.CurrentLevel = 11;
         PlayerPrefs.SetInt("isFirstTime", 8);
         LevelSelect select = Levels();
         Engine.Run(0);
         Assert.True(select.chap2.activeSelf && select.leftbtn.activeSelf && !select.chap1.activeSelf);
-        Assert.Equal("25", select.skullText2.text);
-        Assert.Equal(0, P.Money);
-        Assert.Equal(1, P.Gold);
-        Assert.True(select.goldStack2_2.activeSelf);
+        Assert.Equal("0", select.skullText2.text);
+        Assert.Equal(new[] { 0, 0 }, new[] { P.Money, P.Gold });
+        Assert.False(select.moneyStack_2.activeSelf);
         Assert.True(select.LevelButtons.All(b => b.interactable));
         Assert.Equal(9, PlayerPrefs.GetInt("isFirstTime"));
         Assert.True(select.tutorialWindow.activeSelf && select.level2btn.activeSelf);
@@ -138,17 +136,18 @@ public class ScreenTests : Host
         Assert.Equal(2, P.Fuel);
         Assert.Equal(11, GameManager.Instance.CurrentLevel);
 
-        P.SkullChap2 = 5;
+        P.SkullChap2 = 25;
         select = Levels();
         Engine.Run(0);
         Assert.Equal(500, P.Money);
+        Assert.True(select.moneyStack_2.activeSelf);
         select = Levels();
         Engine.Run(0);
-        Assert.Equal(new[] { 500, 2 }, new[] { P.Money, P.Gold });
+        Assert.Equal(new[] { 500, 1 }, new[] { P.Money, P.Gold });
         Assert.True(select.goldStack_2.activeSelf);
         select = Levels();
         Engine.Run(0);
-        Assert.Equal(2, P.Gold);
+        Assert.Equal(1, P.Gold);
 
         select.BackBtn();
         Engine.Run(0);

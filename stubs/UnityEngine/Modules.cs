@@ -113,7 +113,10 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.AI
 {
-    /// <summary>Each frame the agent moves straight toward its destination at its speed.</summary>
+    /// <summary>
+    /// Each frame the agent moves straight toward its destination at its speed. A new destination's
+    /// path is pending until the agent's next update; till then remainingDistance keeps its old value.
+    /// </summary>
     public class NavMeshAgent : Behaviour
     {
         public float speed = 3.5f;
@@ -122,18 +125,20 @@ namespace UnityEngine.AI
         Vector3 destination;
 
         public float remainingDistance { get; private set; }
+        public bool pathPending { get; private set; }
 
         public bool SetDestination(Vector3 target)
         {
             destination = target;
             hasPath = true;
-            remainingDistance = (destination - transform.position).magnitude;
+            pathPending = true;
             return true;
         }
 
         void Update()
         {
             if (!hasPath) return;
+            pathPending = false;
             transform.position = Vector3.MoveTowards(transform.position, destination, speed * Time.deltaTime);
             remainingDistance = (destination - transform.position).magnitude;
         }
