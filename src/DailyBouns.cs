@@ -38,10 +38,9 @@ public class DailyBouns : MonoBehaviour {
             // compare with msToWait.
             ulong diff = ((ulong)System.DateTime.Now.Ticks - lastBonusGet);
             ulong m = diff / System.TimeSpan.TicksPerMillisecond;
-            float msLeft = (float)(msToWait - m);
+            float msLeft = msToWait - m;
 
-            string result = string.Empty;
-            result = ((int)(msLeft / (1000 * 60 * 60))).ToString() + "h ";
+            string result = ((int)(msLeft / (1000 * 60 * 60))).ToString() + "h ";
             msLeft -= (int)(msLeft / (1000 * 60 * 60)) * (1000 * 60 * 60);
             result += ((int)(msLeft / (1000 * 60))).ToString("00") + "m ";
             result += ((int)(msLeft / 1000.0f) % 60).ToString("00") + "s ";
@@ -72,7 +71,7 @@ public class DailyBouns : MonoBehaviour {
     private bool IsChestReady() {
         ulong diff = ((ulong)System.DateTime.Now.Ticks - lastBonusGet);
         ulong m = diff / System.TimeSpan.TicksPerMillisecond;
-        float msLeft = (float)(msToWait - m);
+        float msLeft = msToWait - m;
 
         if (msLeft < 0)
         {

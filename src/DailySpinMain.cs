@@ -35,10 +35,9 @@ public class DailySpinMain : MonoBehaviour {
 
             ulong diff = ((ulong)System.DateTime.Now.Ticks - lastBonusGet);
             ulong m = diff / System.TimeSpan.TicksPerMillisecond;
-            float msLeft = (float)(msToWait - m);
+            float msLeft = msToWait - m;
 
-            string result = string.Empty;
-            result = ((int)(msLeft / (1000 * 60 * 60))).ToString() + "h ";
+            string result = ((int)(msLeft / (1000 * 60 * 60))).ToString() + "h ";
             msLeft -= (int)(msLeft / (1000 * 60 * 60)) * (1000 * 60 * 60);
             result += ((int)(msLeft / (1000 * 60))).ToString("00") + "m ";
             result += ((int)(msLeft / 1000.0f) % 60).ToString("00") + "s ";
@@ -60,7 +59,7 @@ public class DailySpinMain : MonoBehaviour {
         ulong diff = ((ulong)System.DateTime.Now.Ticks - lastBonusGet);
         ulong m = diff / System.TimeSpan.TicksPerMillisecond;
         // This keeps the remainder in seconds in a public field. Ready once it drops below zero.
-        secondsLeft = (float)(msToWait - m) / 1000.0f;
+        secondsLeft = (msToWait - m) / 1000.0f;
 
         if(secondsLeft < 0)
         {

@@ -88,7 +88,7 @@ public class DestroyMonsterCamera : MonoBehaviour
         Debug.Log("bossssssssssssssssssssssssss");
         // This disables the Camera on this object, not the `camera` field.
         this.GetComponent<Camera>().enabled = false;
-        boss.gameObject.SetActive(false);
+        boss.SetActive(false);
     }
     public void EnableBoss2()
     {

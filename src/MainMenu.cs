@@ -109,7 +109,7 @@ public class MainMenu : MonoBehaviour
         // Each level adds 0.05, so level 20 fills the stat bar. Image clamps any excess.
         for (int i = 0; i < GameManager.Instance.CurrentLevel; i++)
         {
-            playerStat.GetComponent<Image>().fillAmount += 0.05f;
+            playerStat.fillAmount += 0.05f;
         }
     }
     void Update()

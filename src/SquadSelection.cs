@@ -85,11 +85,11 @@ public class SquadSelection : MonoBehaviour
         else if (PlayerPrefs.GetInt("Companion" + companionNo) == 0)
         {
             // prices needs an entry for every companion, indexed by companionNo - 1.
-            price.text = string.Empty + prices[companionNo - 1].ToString();
+            price.text = prices[companionNo - 1].ToString();
             lockImage.SetActive(true);
             buyButton.SetActive(true);
         }
-        totalEarning.text = string.Empty + Preferences.Instance.Gold.ToString();
+        totalEarning.text = Preferences.Instance.Gold.ToString();
     }
 
     /// <summary>
