@@ -50,10 +50,10 @@ public class InventryController : MonoBehaviour
         gunsImages[0].GetComponent<Button>().interactable = true;
         gunsImages[0].transform.GetChild(0).gameObject.SetActive(false);
 
-        Comapanion();
+        Companion();
     }
 
-    void Comapanion()
+    void Companion()
     {
         // Keys "Companion1".."Companion3" map to companionImages[0..2] under the same rule.
         for (int i = 1; i <= 3; i++)

@@ -18,7 +18,7 @@ public class RatingDialog : MonoBehaviour
 
     void Start()
     {
-        HideDilaog();
+        HideDialog();
         // While GameManager.IsGameStart is false, the count restarts from zero, so this call
         // counts as play 1.
         if (!GameManager.Instance.IsGameStart)
@@ -33,27 +33,27 @@ public class RatingDialog : MonoBehaviour
         // resets the count to 0.
         if (PlayerPrefs.GetInt(PREF_RATING_RESPONSE, RATING_RESPONSE_LATER) == RATING_RESPONSE_RATEUS && playCount == 10)
         {
-            showDilaog();
+            showDialog();
             PlayerPrefs.SetInt(PREF_NO_OF_TIMES_PLAYED, 0);
         }
         else if (PlayerPrefs.GetInt(PREF_RATING_RESPONSE, RATING_RESPONSE_LATER) == RATING_RESPONSE_LATER && playCount == 4)
         {
-            showDilaog();
+            showDialog();
             PlayerPrefs.SetInt(PREF_NO_OF_TIMES_PLAYED, 0);
         }
         else if (PlayerPrefs.GetInt(PREF_RATING_RESPONSE, RATING_RESPONSE_LATER) == RATING_RESPONSE_NO && playCount == 4)
         {
-            showDilaog();
+            showDialog();
             PlayerPrefs.SetInt(PREF_NO_OF_TIMES_PLAYED, 0);
         }
     }
 
-    void showDilaog()
+    void showDialog()
     {
         RateUsDilog.SetActive(true);
     }
 
-    void HideDilaog()
+    void HideDialog()
     {
         RateUsDilog.SetActive(false);
     }
@@ -67,16 +67,16 @@ public class RatingDialog : MonoBehaviour
         {
             case "no":
                 PlayerPrefs.SetInt(PREF_RATING_RESPONSE, RATING_RESPONSE_NO);
-                HideDilaog();
+                HideDialog();
                 break;
             case "yes":
                 PlayerPrefs.SetInt(PREF_RATING_RESPONSE, RATING_RESPONSE_RATEUS);
                 Application.OpenURL("https://play.google.com/store/apps/details?id=YOUR_APP_ID");
-                HideDilaog();
+                HideDialog();
                 break;
             case "later":
                 PlayerPrefs.SetInt(PREF_RATING_RESPONSE, RATING_RESPONSE_LATER);
-                HideDilaog();
+                HideDialog();
                 break;
         }
     }

@@ -95,7 +95,7 @@ public class SquadSelection : MonoBehaviour
     /// <summary>
     /// specs needs at least buses.Length entries.
     /// </summary>
-    private void SetSpecsAndGUn()
+    private void SetSpecsAndGun()
     {
         for (int i = 0; i < buses.Length; i++)
         {
@@ -168,7 +168,7 @@ public class SquadSelection : MonoBehaviour
 
         companionNo = activeObjectIdx + 1;
         SetLock();
-        SetSpecsAndGUn();
+        SetSpecsAndGun();
 
         // Only indices 0 to 2 have cylinder angles (0, 120, 250). Arrows are hidden for the
         // 1-second turn so turns cannot overlap, and ScaleCompaniaon shows them again.
@@ -205,7 +205,7 @@ public class SquadSelection : MonoBehaviour
 
         companionNo = activeObjectIdx + 1;
         SetLock();
-        SetSpecsAndGUn();
+        SetSpecsAndGun();
        
         if (activeObjectIdx == 0)
         {
